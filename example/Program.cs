@@ -38,7 +38,8 @@ namespace GalraTix.Example {
       }
       _parent.AddComponent<RandomizeActiveChildren>().ActiveChildren = _activeCount;
 
-      foreach ( GameObject _obj in new[] { _ground, _body, _parent } ) {
+      GameObject[] _objects = { _ground, _body, _parent };
+      foreach ( GameObject _obj in _objects ) {
         _obj.SendMessage("Awake");
       }
       List<GameObject> _children = new List<GameObject>();
@@ -55,7 +56,7 @@ namespace GalraTix.Example {
         if ( _frame % 50 == 0 ) {
           System.Console.WriteLine("frame " + _frame + ": position " + _body.transform.position + ", grounded " + _brain.IsGrounded());
         }
-        foreach ( GameObject _obj in new[] { _ground, _body, _parent } ) {
+        foreach ( GameObject _obj in _objects ) {
           _obj.SendMessage("Update");
         }
         Physics.Simulate(Time.deltaTime);

@@ -61,11 +61,11 @@ namespace GalraTix.Example {
         }
         Physics.Simulate(Time.deltaTime);
       }
-      Vector3 _dif = _target - _body.transform.position;
-      _dif.y = 0f;
       if ( _brain.HasGoal(eGoalType.MOVE_TO_POSITION) ) {
         System.Console.WriteLine("did not arrive within " + MAX_FRAMES + " frames; at " + _body.transform.position);
       }else {
+        Vector3 _dif = _target - _body.transform.position;
+        _dif.y = 0f;
         System.Console.WriteLine("arrived at frame " + _frame + ": position " + _body.transform.position + ", " + _dif.magnitude.ToString("F3") + " from the target");
       }
     }

@@ -45,8 +45,11 @@ namespace UnityEngine {
     /// </summary>
     public void SendMessage ( string methodName ) {
       foreach ( Component _component in m_components.ToArray() ) {
+        if ( !(_component is MonoBehaviour) ) {
+          continue;
+        }
         MethodInfo _method = _component.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, System.Type.EmptyTypes, null);
-        if ( _component is MonoBehaviour && _method != null ) {
+        if ( _method != null ) {
           _method.Invoke(_component, null);
         }
       }

@@ -102,7 +102,7 @@ namespace GalraTix {
     public bool HasGoal ( eGoalType goalType ) {
       bool _hasGoal = false;
       for ( int i=0; i<m_goals.Count; ++i ) {
-        if ( ((Goal)m_goals[i]).m_type == goalType ) {
+        if ( m_goals[i].m_type == goalType ) {
           _hasGoal = true;
           break;
         }
